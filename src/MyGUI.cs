@@ -365,7 +365,7 @@ public class MyGUI : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Applies the saved puck and table textures; each saved index must be inside its texture array
+	/// Applies the saved puck, table and paddle textures; each saved index must be inside its texture array
 	/// or the lookup throws.
 	/// </summary>
 	IEnumerator ChangeTexturesForSinglePlayer() {
@@ -379,9 +379,7 @@ public class MyGUI : MonoBehaviour {
 		tableIndex = PlayerPrefs.GetInt("table");
 		tableMat.mainTexture = tables[tableIndex];
 		
-		paddleIndex = PlayerPrefs.GetInt("paddles");
-		// The saved paddle choice is overwritten, so single player always uses paddles[2].
-		paddleIndex=2;
+		paddleIndex = PlayerPrefs.GetInt("paddle");
 		paddlePlayerOne.mainTexture = paddles[paddleIndex];
 		yield return null;
 	}

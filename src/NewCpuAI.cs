@@ -178,7 +178,7 @@ public class NewCpuAI : MonoBehaviour {
 	
 
 
-	void OnCollisonExit(Collision clsn)
+	void OnCollisionExit(Collision clsn)
 	{
 				if(clsn.gameObject.tag == "LeftWall" || clsn.gameObject.tag == "RightWall")
 						{

@@ -63,8 +63,7 @@ public class PaddleTouch : MonoBehaviour {
 	
 	void OnCollisionStay(Collision clsn)
 	{
-		// Case-sensitive: this checks "puck", while other scripts check "Puck".
-		if(clsn.gameObject.tag == "puck")
+		if(clsn.gameObject.tag == "Puck")
 		{
             paddle.rigidbody.isKinematic = false;
 		}

@@ -81,7 +81,7 @@ public class PaddleTouchTwo : MonoBehaviour
 	/// </summary>
 	void OnCollisionStay(Collision clsn)
 	{
-		if (clsn.gameObject.tag=="puck")
+		if (clsn.gameObject.tag=="Puck")
 			paddle2.rigidbody.isKinematic=false;
 	}
 }

@@ -48,12 +48,11 @@ public Transform padle;
 		if(thisSource == null) {
             thisSource = this.GetComponent<AudioSource>();
         }   
-       // Walls reuse the paddle clip, so Puck_Wall is never played here.
        if (layer==wallLayer)
 		{  
 			// Stopping first keeps hit sounds from piling up on fast rebounds.
 			thisSource.Stop();
-			thisSource.PlayOneShot(Puck_Pad); 
+			thisSource.PlayOneShot(Puck_Wall); 
 		}
 		
 		else if (layer==player1layer || layer ==player2Layer)

@@ -115,19 +115,19 @@ public class ScoreMaintain : MonoBehaviour {
             thisSource = this.GetComponent<AudioSource>();
         }
 		
-		// An enabled CPU script means single player; its side reaching seven plays the win sound
-		// here, and otherwise the loss sound.
+		// An enabled CPU script means single player; its side reaching seven plays the loss sound
+		// here, and otherwise the win sound for player two.
 		if(CpuPaddle.GetComponent<NewCpuAI>().enabled) {
 			CpuPaddle.GetComponent<NewCpuAI>().enabled = false;
 			istwoplayer = false;
-			thisSource.PlayOneShot(winSound); 
+			thisSource.PlayOneShot(loseSound); 
 		}
 		else
 		{
 			istwoplayer = true;
 			player_2.GetComponent<PaddleTouch>().enabled = false;
 			player_2.GetComponent<Player_TwoLimitation>().enabled = false;
-			thisSource.PlayOneShot(loseSound);
+			thisSource.PlayOneShot(winSound);
 		}
 		SetActiveStatus(quitmenu.gameObject,true);
 		SetActiveStatus(pausemenu.gameObject,false);
@@ -138,8 +138,7 @@ public class ScoreMaintain : MonoBehaviour {
 		loose.guiTexture.transform.position = new Vector3(0.5f, 0.25f, 0.7f);
 		quit.guiTexture.enabled=true;
 		paused.guiTexture.enabled=false;
-		// Called without StartCoroutine, so the delayed banner hide does not run from this line.
-		wait_Win();
+		StartCoroutine(wait_Win());
 		light1.enabled = false;
     }
     if(PGOAL==7)

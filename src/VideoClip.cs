@@ -95,8 +95,7 @@ public class VideoClip : MonoBehaviour
 		indexTable = PlayerPrefs.GetInt("table");
 		tableMat.mainTexture = tables[indexTable];
 
-		indexPaddle=PlayerPrefs.GetInt("paddles");
-		indexPaddle=2;
+		indexPaddle=PlayerPrefs.GetInt("paddle");
 		paddlePlayerOne.mainTexture = paddles[indexPaddle];
 	}
 }
