@@ -50,7 +50,7 @@ public static class Program {
 				Input.acceleration = new Vector3 (0, Number (words, 1), 0);
 				break;
 			case "puck":
-				Transform puck = Named (words, 0).transform;
+				Transform puck = Engine.objects.Find (o => o.name == "Puck").transform;
 				puck.position = new Vector3 (Number (words, 1), puck.position.y, Number (words, 2));
 				break;
 			case "hit":
@@ -77,9 +77,8 @@ public static class Program {
 		return float.Parse (words[index], CultureInfo.InvariantCulture);
 	}
 
-	// The object named by a word; word 0 names the puck.
 	static GameObject Named (string[] words, int index) {
-		string name = index == 0 ? "Puck" : index < words.Length ? words[index] : null;
+		string name = index < words.Length ? words[index] : null;
 		GameObject named = Engine.objects.Find (o => o.name == name);
 		if (named == null)
 			throw new FormatException ();
