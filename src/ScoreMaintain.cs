@@ -271,6 +271,7 @@ public class ScoreMaintain : MonoBehaviour {
 			if(quit_P.HitTest(Input.GetTouch(i).position))
 			{
 				PlayerPrefs.SetInt("video",1);
+				Time.timeScale=1;
 				Application.LoadLevel(0);
 				// Plays after the level load is requested and may be cut off by it.
 				thisSource.PlayOneShot(menuSound);

@@ -237,6 +237,9 @@ public class JobTests : Play {
 		Assert.Equal (0, Application.loadedLevel);
 		Assert.True (Shown ("singlePlayer"));
 		Assert.DoesNotContain ("movie", Heard ());
+		Assert.Equal (1f, Time.timeScale);
+		TwoPlayers ();
+		Assert.Equal (0.85f, Time.timeScale);
 	}
 
 	[Fact]
