@@ -57,7 +57,6 @@ public static class Scenes {
 			touch.paddle = paddle.transform;
 			touch.puck = puckBody.transform;
 			touch.cam = cam;
-			touch.layermsk = new LayerMask { value = 100 };
 		}
 		players.AddComponent<PaddleRaycast> ().puck = puckBody.transform;
 		players_2.AddComponent<Player_TwoLimitation> ();

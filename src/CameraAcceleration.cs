@@ -41,16 +41,14 @@ void Update (){
 	{
 		// smooth*deltaTime is the lerp fraction: 12 * 0.016 s at 60 fps is about 0.19 per frame.
 		this.transform.position = Vector3.Lerp(this.transform.position,pos2,smooth*Time.deltaTime);
-		// Euler angles are lerped per component, so a wrap from 359 to 0 degrees turns the long
-		// way round.
-		this.transform.eulerAngles = Vector3.Lerp(this.transform.eulerAngles, pos1, smooth * Time.deltaTime);        
+		this.transform.rotation = Quaternion.Lerp(this.transform.rotation, Quaternion.Euler(pos1), smooth * Time.deltaTime);
 	}
 
 	
 	
 	if(accel.x < -0.67){
 		// Rotation uses smooth3 (15), so it settles slightly faster than position.
-		this.transform.eulerAngles = Vector3.Lerp(this.transform.eulerAngles, pos2_b, smooth3 * Time.deltaTime);
+		this.transform.rotation = Quaternion.Lerp(this.transform.rotation, Quaternion.Euler(pos2_b), smooth3 * Time.deltaTime);
 		this.transform.position = Vector3.Lerp(this.transform.position,pos1_b,smooth*Time.deltaTime);
 	}
 }

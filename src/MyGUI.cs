@@ -342,7 +342,7 @@ public class MyGUI : MonoBehaviour {
 				}
 				
 			}
-			else if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended) {
+			if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended) {
 				
 				if (isTwoPlayer) {
 					paddleOne.texture = paddleOneNormal;
@@ -350,11 +350,11 @@ public class MyGUI : MonoBehaviour {
 					paddleThree.texture = paddleThreeNormall;
 					return;
 				} else  {
-					singlePlayer.texture = singlePlayerNormal;
-					twoPlayer.texture = twoPlayerNormal;
-					settings.texture = settingsNormal;
-					about.texture = aboutNormal;
-					moreApps.texture = moreAppsNormal;
+					singlePlayer.texture = singlePlayerEffect;
+					twoPlayer.texture = twoPlayerEffect;
+					settings.texture = settingsEffect;
+					about.texture = aboutEffect;
+					moreApps.texture = moreAppsEffect;
 				}
 			}
 		}

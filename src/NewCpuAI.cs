@@ -140,7 +140,7 @@ public class NewCpuAI : MonoBehaviour {
 				if(Physics.Raycast(transform.position,forward,out hit,0.25f)&& hit.transform.gameObject.tag == "Puck")
 				{
 					Debug.DrawRay(transform.position, forward,Color.white);
-					transform.Translate(new Vector3((puck.transform.position.x*0.043f)-0.5f*Time.deltaTime,0,puck.transform.position.z*Time.deltaTime));
+					transform.Translate(new Vector3(((puck.transform.position.x*0.043f)-0.5f)*Time.deltaTime,0,puck.transform.position.z*Time.deltaTime));
 				}
 			}
 

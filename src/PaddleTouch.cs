@@ -47,7 +47,7 @@ public class PaddleTouch : MonoBehaviour {
 			RaycastHit hit;
 			// Only touches that hit this collider move the paddle, which keeps each player to
 			// their own half.
-			if (thisCollider.Raycast (ray, out hit,layermsk)) {
+			if (thisCollider.Raycast (ray, out hit,15.0f)) {
 					Debug.DrawLine(ray.origin, hit.point);
                     paddle.transform.position = new Vector3(hit.point.x, paddle.transform.position.y, hit.point.z);
 					paddle.rigidbody.isKinematic = false ;

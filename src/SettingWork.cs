@@ -59,6 +59,7 @@ public class SettingWork : MonoBehaviour
 
 	private int indextable;
 	private int indexpaddle;
+	private int indexpuck;
 	private int Sindex;
 	
 	/// <summary>
@@ -111,10 +112,9 @@ public class SettingWork : MonoBehaviour
 					if (this.Tsetting [5].HitTest(Input.GetTouch(this.i).position)) {
 						PlayerPrefs.SetInt("video", 1);
 						
-						// The table index is written to all three keys.
 						PlayerPrefs.SetInt("table", this.indextable);
-						PlayerPrefs.SetInt("paddle", this.indextable);
-						PlayerPrefs.SetInt("puck", this.indextable);
+						PlayerPrefs.SetInt("paddle", this.indexpaddle);
+						PlayerPrefs.SetInt("puck", this.indexpuck);
 						Application.LoadLevel(0);
 						
 					
@@ -153,11 +153,17 @@ public class SettingWork : MonoBehaviour
 					}
 					if (this.Tsetting [7].HitTest(Input.GetTouch(this.i).position)) {
 						SettingWork.easy = true;
+						SettingWork.medium = false;
+						SettingWork.hard = false;
 					}
 					if (this.Tsetting [8].HitTest(Input.GetTouch(this.i).position)) {
+						SettingWork.easy = false;
 						SettingWork.medium = true;
+						SettingWork.hard = false;
 					}
 					if (this.Tsetting [9].HitTest(Input.GetTouch(this.i).position)) {
+						SettingWork.easy = false;
+						SettingWork.medium = false;
 						SettingWork.hard = true;
 					}
 					// Left and right taps within 0.1 seconds of the last handled tap leave the
@@ -168,18 +174,17 @@ public class SettingWork : MonoBehaviour
 						}
 						this.settimer = Time.time;
 						if (this.table_show) {
-							// One shared index, clamped to 0..2, drives the table, paddle and puck
-							// views.
+							// Each view steps its own index, clamped to 0..2.
 							this.indextable = Mathf.Clamp(this.indextable -= 1, 0, 2);
 							this.tableGui.guiTexture.texture = this.Tables [this.indextable];
 						}
 						if (this.paddle_show) {
-							this.indextable = Mathf.Clamp(this.indextable -= 1, 0, 2);
-							this.paddleGui.guiTexture.texture = this.paddle_texture [this.indextable];
+							this.indexpaddle = Mathf.Clamp(this.indexpaddle -= 1, 0, 2);
+							this.paddleGui.guiTexture.texture = this.paddle_texture [this.indexpaddle];
 						}
 						if (this.puck_show) {
-							this.indextable = Mathf.Clamp(this.indextable -= 1, 0, 2);
-							this.puckGui.guiTexture.texture = this.puck [this.indextable];
+							this.indexpuck = Mathf.Clamp(this.indexpuck -= 1, 0, 2);
+							this.puckGui.guiTexture.texture = this.puck [this.indexpuck];
 						}
 					} else if (this.LRButtons [1].HitTest(Input.GetTouch(this.i).position)) {
 						if (Time.time - this.settimer < 0.1f) {
@@ -191,12 +196,12 @@ public class SettingWork : MonoBehaviour
 							this.tableGui.guiTexture.texture = this.Tables [this.indextable];
 						}
 						if (this.paddle_show) {
-							this.indextable = Mathf.Clamp(this.indextable += 1, 0, 2);
-							this.paddleGui.guiTexture.texture = this.paddle_texture [this.indextable];
+							this.indexpaddle = Mathf.Clamp(this.indexpaddle += 1, 0, 2);
+							this.paddleGui.guiTexture.texture = this.paddle_texture [this.indexpaddle];
 						}
 						if (this.puck_show) {
-							this.indextable = Mathf.Clamp(this.indextable += 1, 0, 2);
-							this.puckGui.guiTexture.texture = this.puck [this.indextable];
+							this.indexpuck = Mathf.Clamp(this.indexpuck += 1, 0, 2);
+							this.puckGui.guiTexture.texture = this.puck [this.indexpuck];
 						}
 					}
 					if (this.sound.HitTest(Input.GetTouch(this.i).position)) {
@@ -211,6 +216,7 @@ public class SettingWork : MonoBehaviour
 						}
 						// sound_toggle needs two textures, indexed by the 0 or 1 state.
 						this.sound.guiTexture.texture = this.sound_toggle [this.Sindex];
+						PlayerPrefs.SetInt("sound", this.Sindex == 0 ? 1 : 0);
 					}
 				}
 			}

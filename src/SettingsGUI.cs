@@ -189,6 +189,8 @@ public class SettingsGUI : MonoBehaviour
 							SetEnabled(selectionPane.gameObject,true);
 							tableIndex = PlayerPrefs.GetInt("table");
 							selectObject.texture = tables[tableIndex];
+							selection  = SettingsGUI.CurrentSelection.BoardSelection;
+							selectObject.transform.localScale = new Vector3(0.362f ,0.215f ,0);
 							isDifficulty = false;
 						}
 						else

@@ -284,6 +284,11 @@ public class JobTests : Play {
 		Tap ("sound");
 		Assert.Equal (1, PlayerPrefs.GetInt ("sound"));
 		Assert.Contains ("sound: menuSound", Heard ());
+		Tap ("paddleSelect");
+		Tap ("leftArrow");
+		Tap ("done");
+		Tap ("back");
+		Assert.Equal ("paddles1", Look ("Players"));
 	}
 
 	[Fact]

@@ -69,6 +69,19 @@ namespace UnityEngine {
 			return AngleAxis (y, Vector3.up) * AngleAxis (x, Vector3.right) * AngleAxis (z, new Vector3 (0, 0, 1));
 		}
 
+		public static Quaternion Euler (Vector3 euler) {
+			return Euler (euler.x, euler.y, euler.z);
+		}
+
+		// Blends the two the short way round, then scales the result back to unit length.
+		public static Quaternion Lerp (Quaternion a, Quaternion b, float t) {
+			float s = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0 ? -1 : 1;
+			t = Mathf.Clamp01 (t);
+			Quaternion q = new Quaternion (a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t);
+			float length = (float)Math.Sqrt (q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return new Quaternion (q.x / length, q.y / length, q.z / length, q.w / length);
+		}
+
 		public static Quaternion Inverse (Quaternion q) {
 			return new Quaternion (-q.x, -q.y, -q.z, q.w);
 		}
