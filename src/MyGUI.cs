@@ -121,10 +121,10 @@ public class MyGUI : MonoBehaviour {
 		Transform Players = this.transform.FindChild ("Players");
 		Transform Players_2 = this.transform.FindChild ("Players_2");
 		
-		(Players.GetComponent ("PaddleTouch") as PaddleTouch).enabled = false;
-		(Players_2.GetComponent ("PaddleTouch") as PaddleTouch).enabled = false;
-		(Players_2.GetComponent ("Player_TwoLimitation") as Player_TwoLimitation).enabled = false;
-		(player_2Paddle.GetComponent ("NewCpuAI") as NewCpuAI).enabled = false;
+		Players.GetComponent<PaddleTouch> ().enabled = false;
+		Players_2.GetComponent<PaddleTouch> ().enabled = false;
+		Players_2.GetComponent<Player_TwoLimitation> ().enabled = false;
+		player_2Paddle.GetComponent<NewCpuAI> ().enabled = false;
 		
 		SetActiveStatus (scoreGUI.gameObject, false);
 
@@ -264,11 +264,11 @@ public class MyGUI : MonoBehaviour {
 							Transform Players = this.transform.FindChild ("Players");
 							Transform Players_2 = this.transform.FindChild ("Players_2");
 							
-							(Players.GetComponent ("PaddleTouch") as PaddleTouch).enabled = true;
+							Players.GetComponent<PaddleTouch> ().enabled = true;
 							
-							(Players_2.GetComponent ("PaddleTouch") as PaddleTouch).enabled = true;
-							(Players_2.GetComponent ("Player_TwoLimitation") as Player_TwoLimitation).enabled = true;
-							(player_2Paddle.GetComponent ("NewCpuAI") as NewCpuAI).enabled = false;
+							Players_2.GetComponent<PaddleTouch> ().enabled = true;
+							Players_2.GetComponent<Player_TwoLimitation> ().enabled = true;
+							player_2Paddle.GetComponent<NewCpuAI> ().enabled = false;
 							SetActiveStatus (score_show, true);
 							player2Score.guiTexture.enabled = true;
 							cpuScore.guiTexture.enabled = false;
@@ -297,11 +297,11 @@ public class MyGUI : MonoBehaviour {
 						Transform Players = this.transform.FindChild ("Players");
 						Transform Players_2 = this.transform.FindChild ("Players_2");
 						
-						(Players.GetComponent ("PaddleTouch") as PaddleTouch).enabled = true;
+						Players.GetComponent<PaddleTouch> ().enabled = true;
 						
-						(Players_2.GetComponent ("PaddleTouch") as PaddleTouch).enabled = false;
-						(Players_2.GetComponent ("Player_TwoLimitation") as Player_TwoLimitation).enabled = false;
-						(player_2Paddle.GetComponent ("NewCpuAI") as NewCpuAI).enabled = true;
+						Players_2.GetComponent<PaddleTouch> ().enabled = false;
+						Players_2.GetComponent<Player_TwoLimitation> ().enabled = false;
+						player_2Paddle.GetComponent<NewCpuAI> ().enabled = true;
 						player2Score.guiTexture.enabled = false;
 						cpuScore.guiTexture.enabled = true;
 						

@@ -67,10 +67,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
 		}
-
-		public Component GetComponent (string type) {
-			return gameObject.components.Find (c => c.GetType ().Name == type);
-		}
 	}
 
 	public class Behaviour : Component {
