@@ -36,7 +36,6 @@ public class PaddleRaycast : MonoBehaviour {
 	{
 
 		
-		Vector3 forward = transform.TransformDirection(Vector3.right);
 		
 		
 		

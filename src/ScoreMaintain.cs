@@ -103,7 +103,6 @@ public class ScoreMaintain : MonoBehaviour {
 		if (gameover)
 			return;
 		
-		Vector3 p=puck.position; 
 		
 	// Reaching seven resets the count so this block runs only once, together with gameover.
 	if(CGOAL==7)
