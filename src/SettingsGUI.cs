@@ -92,7 +92,7 @@ public class SettingsGUI : MonoBehaviour
 
 		// Sound defaults to on (1) when the key was never saved; any other stored value counts as
 		// off.
-		isSoundOn = PlayerPrefs.GetInt("sound",1) == 1 ? true: false;
+		isSoundOn = PlayerPrefs.GetInt("sound",1) == 1;
 
        
         if (isSoundOn)
