@@ -411,9 +411,9 @@ public class MyGUI : MonoBehaviour {
 	void SetActiveStatus (GameObject gameObj,bool status)
         {
                 gameObj.SetActive (status);
-                foreach(Transform  gameobject in gameObj.transform)
+                foreach(Transform  child in gameObj.transform)
                 {
-                        SetActiveStatus(gameobject.gameObject, status);
+                        SetActiveStatus(child.gameObject, status);
                 }
         }
 }
