@@ -14,7 +14,7 @@ public class NewCpuAI : MonoBehaviour {
 	private Vector3 resetpos;
 	private Vector3 newpos,newpos1,Dynamic;
 	private Vector3 puckLeft;
-	private Vector3 puckRigth;
+	private Vector3 puckRight;
 	private float start_x;
 	private float start_z;
 	private	float end_x;
@@ -89,7 +89,7 @@ public class NewCpuAI : MonoBehaviour {
 		if(puck.transform.position.z<0)
 		{
 			
-			transform.position = Vector3.Lerp(transform.position,puckRigth,smooth1 * Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position,puckRight,smooth1 * Time.deltaTime);
 	
 			
 		}
@@ -148,11 +148,11 @@ public class NewCpuAI : MonoBehaviour {
 	}
 
 	void FixedUpdate(){
-		// Targets: newpos sits 0.1 behind the puck in x, newpos1 0.3 ahead, puckRigth 0.03 lower
+		// Targets: newpos sits 0.1 behind the puck in x, newpos1 0.3 ahead, puckRight 0.03 lower
 		// in z.
 		newpos = new Vector3(puck.transform.position.x-0.1f,0.24f,puck.transform.position.z);
 		newpos1 = new Vector3(puck.transform.position.x+0.3f,0.24f,puck.transform.position.z);
-		puckRigth = new Vector3(puck.transform.position.x,0.24f,puck.transform.position.z-0.03f);
+		puckRight = new Vector3(puck.transform.position.x,0.24f,puck.transform.position.z-0.03f);
 
 		Dynamic = new Vector3(start_x,0.24f,start_z);
 
